@@ -489,6 +489,7 @@ public class PlayTable : MonoBehaviour
 		match_path_line.Resize(vectorPath.ToArray());
 		
 		match_path_line.Draw3DAuto(mMatchPathRenderTime);
+		line = match_path_line;
 	}
 	
 	public void TestRenderFindPath_2()
@@ -630,6 +631,7 @@ public class PlayTable : MonoBehaviour
 		hash.Add("lookahead", 0f);
 		hash.Add("speed", mPathObjectSpeed);
 		hash.Add("oncomplete", "iTweenOnComplete");
+		hash.Add("oncompletetarget", gameObject);
 		
 		mPathObject.SetActive(true);
 		iTween.MoveAdd(mPathObject, hash);

@@ -58,7 +58,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (field.IsNotSerialized || typeof(Delegate).IsAssignableFrom(field.FieldType)) continue;
+					if (field.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(field.FieldType)) continue;
 					if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false)) continue;
 					object value = field.GetValue(source);
 					Object reference = value as Object;
