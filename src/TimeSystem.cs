@@ -73,6 +73,7 @@ public class TimeSystem : MonoBehaviour
             mLeftTime = ((mLifeSpan + fAddTime) - fTime);
 			
             NotifyTimeTick();
+            RefreshTimeBar();
         }
        
 	    // Time Over!

@@ -2,3 +2,24 @@ using Xunit;
 
 // The stand-ins hold static state (time, input, prefs, FSM globals), so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Host
+{
+	/// <summary>
+	/// Adds the component to a new object with a PlayMakerFSM in state "Listener" and sends Start,
+	/// as the scene would.
+	/// </summary>
+	public static T Start<T>() where T : UnityEngine.Component, new()
+	{
+		UnityEngine.GameObject go = new UnityEngine.GameObject(typeof(T).Name);
+		go.AddComponent<PlayMakerFSM>().Fsm.ActiveStateName = "Listener";
+		T component = go.AddComponent<T>();
+		go.SendMessage("Start", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		return component;
+	}
+
+	public static HutongGames.PlayMaker.Fsm Fsm(UnityEngine.Component component)
+	{
+		return component.GetComponent<PlayMakerFSM>().Fsm;
+	}
+}
