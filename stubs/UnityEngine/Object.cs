@@ -19,7 +19,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject copy = CloneObject(source, copies);
 			copy.name = source.name + "(Clone)";
@@ -29,7 +29,7 @@ namespace UnityEngine
 					CopyFields((Component)pair.Key, (Component)pair.Value, copies);
 			}
 			copy.transform.position = position;
-			return original is GameObject ? copy : copies[original];
+			return copy;
 		}
 
 		static GameObject CloneObject(GameObject source, Dictionary<Object, Object> copies)
@@ -80,10 +80,6 @@ namespace UnityEngine
 	{
 		internal List<Component> components = new List<Component>();
 		bool active = true;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{

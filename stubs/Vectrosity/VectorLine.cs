@@ -7,14 +7,11 @@ namespace Vectrosity
 	public enum LineType
 	{
 		Continuous,
-		Discrete,
 	}
 
 	public enum Joins
 	{
-		Fill,
 		Weld,
-		None,
 	}
 
 	public class VectorLine
@@ -24,18 +21,13 @@ namespace Vectrosity
 		/// </summary>
 		public static readonly List<VectorLine> autoLines = new List<VectorLine>();
 
-		public string name;
 		public Vector3[] points3;
-		public float lineWidth;
 		public int drawStart;
 		public int drawEnd;
-		public float autoTime;
 
 		public VectorLine(string name, Vector3[] points, Material material, float width, LineType lineType, Joins joins)
 		{
-			this.name = name;
 			points3 = points;
-			lineWidth = width;
 			drawEnd = points.Length - 1;
 		}
 
@@ -44,13 +36,15 @@ namespace Vectrosity
 			points3 = newPoints;
 		}
 
+		/// <summary>
+		/// Draws the window from drawStart to drawEnd; nothing is rendered here.
+		/// </summary>
 		public void Draw3D()
 		{
 		}
 
 		public void Draw3DAuto(float time)
 		{
-			autoTime = time;
 			autoLines.Add(this);
 		}
 	}

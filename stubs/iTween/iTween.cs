@@ -7,8 +7,6 @@ public class iTween : MonoBehaviour
 	public enum LoopType
 	{
 		none,
-		loop,
-		pingPong,
 	}
 
 	public enum EaseType
