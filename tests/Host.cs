@@ -22,4 +22,17 @@ static class Host
 	{
 		return component.GetComponent<PlayMakerFSM>().Fsm;
 	}
+
+	/// <summary>
+	/// What the engine's console (Debug.Log) printed while the action ran.
+	/// </summary>
+	public static string Printed(System.Action action)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Console.SetOut(output);
+		try { action(); }
+		finally { System.Console.SetOut(console); }
+		return output.ToString();
+	}
 }

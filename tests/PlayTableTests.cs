@@ -1,4 +1,3 @@
-using System.IO;
 using System.Reflection;
 using HutongGames.PlayMaker;
 using PathologicalGames;
@@ -34,15 +33,9 @@ public class PlayTableTests
 	[Fact]
 	public void ALevelPastTheListLoadsNothing()
 	{
-		TextWriter console = System.Console.Out;
-		StringWriter output = new StringWriter();
-		System.Console.SetOut(output);
 		table[2, 2].Index = 9;
 
-		table.LoadLevel(1);
-
-		System.Console.SetOut(console);
-		Assert.Contains("Not Found levelManager", output.ToString());
+		Assert.Contains("Not Found levelManager", Host.Printed(() => table.LoadLevel(1)));
 		Assert.Equal(9, table[2, 2].Index);
 	}
 

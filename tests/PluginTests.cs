@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
@@ -131,15 +130,14 @@ public class PluginTests
 		Assert.False(GoogleAdMobBinding.IsRefreshing());
 		Assert.Equal(new[] { "AdRequest()", "TestAdRequest()", "EnableAds()", "DisableAds()", "SetPosition(49)", "AddTestDevice(device)", "StopLoading()", "Destroy()", "isReady()", "isRefreshing()" }, Calls());
 
-		TextWriter console = System.Console.Out;
-		StringWriter output = new StringWriter();
-		System.Console.SetOut(output);
-		GoogleAdMobBinding.SetDebug(true);
-		GoogleAdMobBinding.Position(51);
-		GoogleAdMobBinding.SetDebug(false);
-		System.Console.SetOut(console);
-		Assert.Contains("GoogleAdMobBinding::SetDebug with arguments [True(System.Boolean)].", output.ToString());
-		Assert.Contains("GoogleAdMobBinding::SetPosition with arguments [51(System.Int32)].", output.ToString());
+		string printed = Host.Printed(() =>
+		{
+			GoogleAdMobBinding.SetDebug(true);
+			GoogleAdMobBinding.Position(51);
+			GoogleAdMobBinding.SetDebug(false);
+		});
+		Assert.Contains("GoogleAdMobBinding::SetDebug with arguments [True(System.Boolean)].", printed);
+		Assert.Contains("GoogleAdMobBinding::SetPosition with arguments [51(System.Int32)].", printed);
 		Assert.Equal("SetDebug(False)", Calls()[Calls().Count - 1]);
 	}
 
