@@ -51,7 +51,7 @@ public class RankSystem : MonoBehaviour
 	{
 		HighComparer comparer = new HighComparer();
 		
-		data.RankScoreList.Sort(comparer);
+		data.RankScoreList.Sort((x, y) => y.CompareTo(x));
 		// A negative result is the complement of the insert point, e.g. -3 means insert at 2.
 		int index = data.RankScoreList.BinarySearch(score, comparer);
 		
@@ -81,8 +81,7 @@ public class RankSystem : MonoBehaviour
 	
 	public void SortHighScoreList()
 	{
-		HighComparer comparer = new HighComparer();
-		data.RankScoreList.Sort(comparer);
+		data.RankScoreList.Sort((x, y) => y.CompareTo(x));
 	}
 	
 	public void NewRankScore()

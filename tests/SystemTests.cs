@@ -112,19 +112,23 @@ public class SystemTests
 	public void RankKeepsTheHighestScoresAndSurvivesASave()
 	{
 		RankSystem rank = Host.Start<RankSystem>();
-		rank.registryHighScoreCount = 3;
+		rank.registryHighScoreCount = 20;
 		rank.NewRankScore();
-		Assert.Equal(new[] { 0, 0, 0 }, rank.data.RankScoreList);
+		Assert.Equal(new int[20], rank.data.RankScoreList);
 
-		rank.RegistryRankScore(50);
-		rank.RegistryRankScore(70);
-		rank.RegistryRankScore(50);
-		Assert.Equal(new[] { 70, 50, 50 }, rank.data.RankScoreList);
+		rank.RegistryRankScore(120);
+		rank.RegistryRankScore(85);
+		rank.RegistryRankScore(300);
+		rank.RegistryRankScore(85);
+		int[] expected = new int[20];
+		new[] { 300, 120, 85, 85 }.CopyTo(expected, 0);
+		Assert.Equal(expected, rank.data.RankScoreList);
 		rank.SaveRankScoreList();
 		rank.NewRankScore();
 		rank.LoadRankScoreList();
+		rank.SortHighScoreList();
 
-		Assert.Equal(new[] { 70, 50, 50 }, rank.data.RankScoreList);
+		Assert.Equal(expected, rank.data.RankScoreList);
 	}
 
 	[Fact]
