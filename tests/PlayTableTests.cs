@@ -66,6 +66,16 @@ public class PlayTableTests
 	}
 
 	[Fact]
+	public void EveryPairOfTheLevelCanBeTakenInTurn()
+	{
+		int[] presses = { 2,2, 4,2, 6,2, 4,3, 3,2, 3,3, 5,2, 2,5, 6,6, 2,6, 2,4, 4,6, 2,3, 4,5, 6,3, 5,6, 5,3, 6,4, 5,4, 3,6, 3,4, 5,5, 3,5, 6,5 };
+		for (int i = 0; i < presses.Length; i += 2)
+			PlayScene.Press(table, presses[i], presses[i + 1]);
+
+		Assert.Equal(12, Fsm.Events.FindAll(e => e == "PlayTable / Match").Count);
+	}
+
+	[Fact]
 	public void EmptyAndObstacleCardsAndPressesOutOfListenerAreIgnored()
 	{
 		PlayScene.Press(table, 1, 1);
