@@ -96,8 +96,10 @@ public class PluginTests
 		Assert.True(Enter(stop).Finished);
 		Assert.False(boss.isPlaying);
 		Enter(first);
-		Assert.True(Enter(Action<StopMusic>()).Finished);
+		AudioController.Stop("Theme", 0);
 		Assert.True(first.Finished);
+		Assert.True(Enter(Action<StopMusic>()).Finished);
+		Assert.Equal(new[] { "Played" }, first.Fsm.Events);
 	}
 
 	[Fact]

@@ -62,12 +62,12 @@ public static class AudioController
 	public static void StopMusic()
 	{
 		if (music != null) End(music);
-		music = null;
 	}
 
 	static void End(AudioObject audioObject)
 	{
 		playing.Remove(audioObject);
+		if (audioObject == music) music = null;
 		audioObject.isPlaying = false;
 		audioObject.isPaused = false;
 		if (audioObject.completelyPlayedDelegate != null) audioObject.completelyPlayedDelegate(audioObject);
