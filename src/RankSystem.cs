@@ -28,8 +28,8 @@ public class RankSystem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Sorts in descending order. Equal values never return 0, so BinarySearch never finds a match
-	/// and equal scores are inserted as extra entries.
+	/// Compares in descending order, for BinarySearch only: equal values never return 0, so it never
+	/// finds a match and equal scores are inserted as extra entries. List.Sort can't use it.
 	/// </summary>
 	class HighComparer : IComparer<int>
 	{
