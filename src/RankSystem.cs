@@ -51,7 +51,7 @@ public class RankSystem : MonoBehaviour
 	{
 		HighComparer comparer = new HighComparer();
 		
-		data.RankScoreList.Sort((x, y) => y.CompareTo(x));
+		SortHighScoreList();
 		// A negative result is the complement of the insert point, e.g. -3 means insert at 2.
 		int index = data.RankScoreList.BinarySearch(score, comparer);
 		
