@@ -141,9 +141,8 @@ public class PlayCard : MonoBehaviour
 	
 	void Update ()
 	{
-		// Near-zero alpha skips the sprite update, so a card faded this far keeps its last visible
-		// alpha.
-		if (finalAlpha < 0.0001f) return;
+		// Once both the card and its sprite are faded to near zero the sprite update is skipped.
+		if (finalAlpha < 0.0001f && CardSprite.color.a < 0.0001f) return;
 		
 		if (finalAlpha != CardSprite.color.a)
 		{

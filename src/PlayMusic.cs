@@ -13,6 +13,7 @@ public class PlayMusic : FsmStateAction
     public FsmFloat delay;
     public FsmFloat startTime;
 	public FsmEvent AudioCompletlyPlayedEvent; //The event triggered when the SoundItem finished playing
+	AudioObject audioObj; //the item playing, unhooked on exit
 
 
 	public override void Reset()
@@ -32,7 +33,7 @@ public class PlayMusic : FsmStateAction
 
 		if(parentGo == null) //if there is not parent then play the audio item without any parent
 		{
-			AudioObject audioObj = AudioController.PlayMusic(reference.Value,worldPosition.Value,null,volume.Value,delay.Value, startTime.Value); //Play the Sound item
+			audioObj = AudioController.PlayMusic(reference.Value,worldPosition.Value,null,volume.Value,delay.Value, startTime.Value); //Play the Sound item
 			// With no AudioObject returned there is nothing to hook, so the action finishes at
 			// once and the end event is never sent.
 			if(AudioCompletlyPlayedEvent != null && audioObj != null) //if I want to catch the event
@@ -45,7 +46,7 @@ public class PlayMusic : FsmStateAction
 
 		}else //else play the audio item on the targeted FSM
 		{
-			AudioObject audioObj = AudioController.PlayMusic(reference.Value,worldPosition.Value,parentGo.transform,volume.Value,delay.Value, startTime.Value); //Play the Sound item
+			audioObj = AudioController.PlayMusic(reference.Value,worldPosition.Value,parentGo.transform,volume.Value,delay.Value, startTime.Value); //Play the Sound item
 			if(AudioCompletlyPlayedEvent != null && audioObj != null)
 			{
 					audioObj.completelyPlayedDelegate = OnAudioCompleteleyPlayed;	//idem
@@ -56,6 +57,14 @@ public class PlayMusic : FsmStateAction
 
 		}
 
+	}
+
+	public override void OnExit()
+	{
+		if(audioObj != null) //leaving before the end of the playback: no event afterwards
+		{
+			audioObj.completelyPlayedDelegate = null;
+		}
 	}
 
 	/// <summary>

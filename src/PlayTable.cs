@@ -654,9 +654,9 @@ public class PlayTable : MonoBehaviour
 	{
 		foreach (PlayCard card in nodeMap)
 		{
-			// Walkable means passable: empty, obstacle and destroyed cells all let the path
-			// through.
-			_AStarMap[card.x, card.y].bWalkable = (card.IsEmpty || card.IsObstacle || card.IsDestroy);
+			// Walkable means passable: empty and destroyed cells let the path through, obstacles
+			// block it as after LoadData.
+			_AStarMap[card.x, card.y].bWalkable = (card.IsEmpty || card.IsDestroy);
 		}
 	}
 	
@@ -664,14 +664,13 @@ public class PlayTable : MonoBehaviour
 	{
 		XMLOutStream stream = new XMLOutStream();
 		
-		// The numbers after each name are passed to XMLOutStream as written; the cards go in
-		// carddata inside root.
+		// The table's size and paddings go first; the cards go in carddata inside root.
 		stream	.Start("root")
-				.Content("columnSize", 2)
-				.Content("rowSize", 2)
-				.Content("depthPadding", 2)
-				.Content("columnPadding", 2)
-				.Content("rowPadding", 2)
+				.Content("columnSize", columnSize)
+				.Content("rowSize", rowSize)
+				.Content("depthPadding", depthPadding)
+				.Content("columnPadding", columnPadding)
+				.Content("rowPadding", rowPadding)
 				.Start("carddata");		// root Start
 		
 		int count = 1;

@@ -59,6 +59,10 @@ public class TimeSystem : MonoBehaviour
         fTime = 0.0f;
         fAddTime = 0.0f;
 		
+		enabled = true;
+		if(TimeBar != null)
+			TimeBar.gameObject.SetActive(true);
+		
 		NotifyTimeTick();
 	}
 	
@@ -85,8 +89,8 @@ public class TimeSystem : MonoBehaviour
 				TimeBar.gameObject.SetActive(false);
 			
             NotifyTimeOver();
-            // Disabling the component stops Update, so TimeOver is sent once. ResetSystem does not
-            // re-enable the component.
+            // Disabling the component stops Update, so TimeOver is sent once. ResetSystem enables it
+            // again.
             this.enabled = false;
         }
 	}

@@ -28,6 +28,11 @@ public class PlayTableTests
 		Assert.True(Map[1, 1].bWalkable);
 		Assert.False(Map[2, 2].bWalkable);
 		Assert.Equal(new[] { 24, 24, 1, 0, 12 }, new[] { table.fullCount, table.emptyCount, table.obstacleCount, table.destroyCount, table.remainPoint });
+
+		table[2, 2].IsDestroy = true;
+		typeof(PlayTable).GetMethod("UpdateMapData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, null);
+		Assert.True(Map[2, 2].bWalkable);
+		Assert.False(Map[4, 4].bWalkable);
 	}
 
 	[Fact]
@@ -180,5 +185,8 @@ public class PlayTableTests
 		table.alpha = 0.4f;
 		card.gameObject.SendMessage("Update");
 		Assert.Equal(0.2f, card.CardSprite.color.a, 5);
+		table.alpha = 0;
+		card.gameObject.SendMessage("Update");
+		Assert.Equal(0f, card.CardSprite.color.a);
 	}
 }

@@ -106,6 +106,10 @@ public class SystemTests
 		Assert.Equal(1, receiver.calls);
 		Assert.False(time.TimeBar.gameObject.activeSelf);
 		Assert.False(time.enabled);
+
+		time.ResetSystem();
+		Assert.True(time.enabled);
+		Assert.True(time.TimeBar.gameObject.activeSelf);
 	}
 
 	[Fact]

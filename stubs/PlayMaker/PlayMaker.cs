@@ -110,7 +110,7 @@ namespace HutongGames.PlayMaker
 	public abstract class FsmStateAction
 	{
 		/// <summary>
-		/// Set by the host when the action's state is entered.
+		/// Set by the host when the action's state is entered; the host calls OnExit when it is left.
 		/// </summary>
 		public Fsm Fsm;
 
@@ -118,6 +118,7 @@ namespace HutongGames.PlayMaker
 
 		public virtual void Reset() {}
 		public virtual void OnEnter() {}
+		public virtual void OnExit() {}
 
 		public void Finish() { Finished = true; }
 	}

@@ -20,6 +20,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmFloat delay;
         public FsmFloat startTime;
         public FsmEvent AudioCompletlyPlayedEvent;
+        private AudioObject audioObject;
 
         public override void Reset()
         {
@@ -36,8 +37,6 @@ namespace HutongGames.PlayMaker.Actions
         {
             // An unset or empty owner gives null here, so the sound gets no parent transform.
             GameObject ownerDefaultTarget = base.Fsm.GetOwnerDefaultTarget(this.parent);
-
-            AudioObject audioObject;
 
             if (ownerDefaultTarget == null)
             {
@@ -61,6 +60,15 @@ namespace HutongGames.PlayMaker.Actions
                 base.Finish();
             }
 
+        }
+
+        public override void OnExit()
+        {
+            // Leaving the state before the sound ends unhooks it, so no event comes later.
+            if (this.audioObject != null)
+            {
+                this.audioObject.completelyPlayedDelegate = null;
+            }
         }
 
         private void OnAudioCompleteleyPlayed(AudioObject audioObj)
