@@ -32,36 +32,36 @@ public class EnableAds : HutongGames.PlayMaker.FsmStateAction
             // intended position set again.
             GoogleAdMobBinding.EnableAds();
 
-            // Default and any value outside the enum both leave gravity at 49.
-            int gravity = 49;
+            // Default and any value outside the enum both leave gravity at GRAVITY_DEFAULT.
+            int gravity = GoogleAdMobBinding.GRAVITY_DEFAULT;
             switch (position)
             {
                 case PositionType.Bottom:
-                    gravity = 80;
+                    gravity = GoogleAdMobBinding.GRAVITY_BOTTOM;
                     break;
                 case PositionType.Center:
-                    gravity = 17;
+                    gravity = GoogleAdMobBinding.GRAVITY_CENTER;
                     break;
                 case PositionType.Center_Horizontal:
-                    gravity = 1;
+                    gravity = GoogleAdMobBinding.GRAVITY_CENTER_HORIZONTAL;
                     break;
                 case PositionType.Center_Vertical:
-                    gravity = 16;
+                    gravity = GoogleAdMobBinding.GRAVITY_CENTER_VERTICAL;
                     break;
                 case PositionType.Left:
-                    gravity = 3;
+                    gravity = GoogleAdMobBinding.GRAVITY_LEFT;
                     break;
                 case PositionType.No:
-                    gravity = 0;
+                    gravity = GoogleAdMobBinding.GRAVITY_NO_GRAVITY;
                     break;
                 case PositionType.Right:
-                    gravity = 5;
+                    gravity = GoogleAdMobBinding.GRAVITY_RIGHT;
                     break;
                 case PositionType.Top:
-                    gravity = 48;
+                    gravity = GoogleAdMobBinding.GRAVITY_TOP;
                     break;
                 case PositionType.Default:
-                    gravity = 49;
+                    gravity = GoogleAdMobBinding.GRAVITY_DEFAULT;
                     break;
             }
 
