@@ -111,7 +111,7 @@ public class DebugAStarMap : MonoBehaviour {
 
     // Row 1 is drawn at the top; z gets more negative with row * column, giving each tile a
     // different depth.
-    return rowOffset* (float)(rowSize - row) + columnOffset* (float)(column - 1)  + new Vector3(0, 0, -(row * column * depthPadding));
+    return rowOffset* (rowSize - row) + columnOffset* (column - 1)  + new Vector3(0, 0, -(row * column * depthPadding));
   }
 
   public void Update() {

@@ -209,8 +209,7 @@ public class SachunMap : AStarMap
         int x2 = Mathf.Abs(node2.x - node1.x);
         int y2 = Mathf.Abs(node2.y - node1.y);
 
-		int different = Mathf.Clamp(Mathf.Abs(x1 - x2) + Mathf.Abs(y1 - y2), 0, 1);
-		return different;
+		return Mathf.Clamp(Mathf.Abs(x1 - x2) + Mathf.Abs(y1 - y2), 0, 1);
 	}
 	
 	private SachunNode GetLowestCScore(List<SachunNode> nodeList)

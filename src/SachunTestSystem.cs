@@ -16,13 +16,9 @@ public class SachunTestSystem : DebugAStarMap
 	public SachunNodeActor this[int column, int row]
 	{
 		get{
-			SachunNodeActor actor = null;
-			
             // This uses the same 1-based flat layout as SachunMap. Coordinates outside the grid
             // throw.
-            actor = nodeMap[(row - 1) * columnSize + column - 1] as SachunNodeActor;
-				
-			return actor;
+            return nodeMap[(row - 1) * columnSize + column - 1] as SachunNodeActor;
 		}
 	}
     private SachunMap SachunMap

@@ -79,10 +79,8 @@ public class ScoreSystem : MonoBehaviour
 	/// </summary>
 	public void AddBonusScore()
 	{			
-        // The local nScore shadows the field; this.nScore is the running total. With mBlockScore
-        // 10 and a bonus count of 2, the bonus is 40.
-        int nScore = Mathf.RoundToInt(mBlockScore * AccrueBonusCount() * 2);
-		nLastAcquireScore = nScore;
+        // With mBlockScore 10 and a bonus count of 2, the bonus is 40.
+		nLastAcquireScore = Mathf.RoundToInt(mBlockScore * AccrueBonusCount() * 2);
 		
 		this.nScore += nLastAcquireScore;
 		
@@ -95,8 +93,7 @@ public class ScoreSystem : MonoBehaviour
 	public void AddScore()
 	{		
 		// With mBlockScore 10 and combo 3 this adds 30. A combo of 0 adds nothing.
-		int nScore = Mathf.RoundToInt(mBlockScore * mComboSystem.nCombo);
-        nLastAcquireScore = nScore;
+		nLastAcquireScore = Mathf.RoundToInt(mBlockScore * mComboSystem.nCombo);
 		
 		this.nScore += nLastAcquireScore;
 		
